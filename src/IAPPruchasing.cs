@@ -13,6 +13,7 @@ public class IAPPruchasing : MonoBehaviour, IStoreListener
     {
         DontDestroyOnLoad(gameObject);
         iap = this;
+        loadIns();
     }
 
     // Update is called once per frame
@@ -85,6 +86,7 @@ public class IAPPruchasing : MonoBehaviour, IStoreListener
     public void OnPurchaseFailed(Product item, PurchaseFailureReason r)
     {
         Debug.Log("购买失败");
+        LevelManager.manager.purchasingLoading.SetActive(false);
         UIManager.manager.prompt.Show(XLocalization.Get("购买失败"), promptCallBack);
     }
     void OnDeferred(Product item)
@@ -118,6 +120,7 @@ public class IAPPruchasing : MonoBehaviour, IStoreListener
         catch (System.Exception)
         {
             Debug.Log("购买失败");
+            LevelManager.manager.purchasingLoading.SetActive(false);
             UIManager.manager.prompt.Show(XLocalization.Get("购买失败"), promptCallBack);
         }
     }
