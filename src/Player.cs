@@ -264,6 +264,15 @@ public class Player : MonoBehaviour
                     break;
             }
         }
+        // Armour slots come back from "Dic" + type + "ArmorId" as ArmorProduct.EquipArmor saves them; -1 is none.
+        ArmorDic = new Dictionary<ArmorProductType, int>();
+        foreach (ArmorProductType apt in new[] { ArmorProductType.Arm, ArmorProductType.body, ArmorProductType.Leg })
+        {
+            ArmorDic.Add(apt, PlayerPrefs.GetInt("Dic" + apt + "ArmorId", -1));
+        }
+        SetArmorArm(ArmorDic[ArmorProductType.Arm]);
+        SetArmorBody(ArmorDic[ArmorProductType.body]);
+        SetArmorLeg(ArmorDic[ArmorProductType.Leg]);
     }
     /// <summary>
     /// Adds addNum to the current sorting order instead of setting it. Calling this twice shifts
@@ -364,7 +373,7 @@ public class Player : MonoBehaviour
         s_ShadowLeftHand_1.sortingOrder += addNum;
         ParticleSystemRenderer s_ShadowLeftHand_10 = s_ShadowLeftHand.GetChild(2).GetChild(0).GetComponent<ParticleSystemRenderer>();
         s_ShadowLeftHand_10.sortingOrder += addNum;
-        ParticleSystemRenderer s_ShadowLeftHand_100 = s_ShadowLeftHand.GetChild(2).GetChild(0).GetComponent<ParticleSystemRenderer>();
+        ParticleSystemRenderer s_ShadowLeftHand_100 = s_ShadowLeftHand.GetChild(2).GetChild(1).GetComponent<ParticleSystemRenderer>();
         s_ShadowLeftHand_100.sortingOrder += addNum;
 
         Transform s_ShadowRightHand = RightArmDown.transform.Find("arm-01");
