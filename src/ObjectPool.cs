@@ -2,15 +2,12 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 对象池（单例）。按预制体回收与复用其副本。
+/// 对象池（单例）。回收的物体按名字（预制体名 + "(Clone)"）存放，取同一预制体时复用。
 /// </summary>
 public class ObjectPool
 {
     private static ObjectPool instance;
-    //预制体 -> 已回收的副本
-    private Dictionary<GameObject, List<GameObject>> pool = new Dictionary<GameObject, List<GameObject>>();
-    //副本 -> 其预制体
-    private Dictionary<GameObject, GameObject> prefabOf = new Dictionary<GameObject, GameObject>();
+    private Dictionary<string, List<GameObject>> pool = new Dictionary<string, List<GameObject>>();
 
     public static ObjectPool GetInstance()
     {
@@ -23,9 +20,9 @@ public class ObjectPool
 
     public GameObject GetObj(GameObject prefab)
     {
-        if (pool.TryGetValue(prefab, out List<GameObject> list))
+        if (pool.TryGetValue(prefab.name + "(Clone)", out List<GameObject> list))
         {
-            //场景重新加载时被销毁的副本不再使用
+            //场景重新加载时被销毁的物体不再使用
             list.RemoveAll(o => o == null);
             if (list.Count > 0)
             {
@@ -35,19 +32,16 @@ public class ObjectPool
                 return obj;
             }
         }
-        GameObject newObj = Object.Instantiate(prefab);
-        prefabOf[newObj] = prefab;
-        return newObj;
+        return Object.Instantiate(prefab);
     }
 
     public void RecycleObj(GameObject obj)
     {
         obj.SetActive(false);
-        GameObject prefab = prefabOf[obj];
-        if (!pool.ContainsKey(prefab))
+        if (!pool.ContainsKey(obj.name))
         {
-            pool.Add(prefab, new List<GameObject>());
+            pool.Add(obj.name, new List<GameObject>());
         }
-        pool[prefab].Add(obj);
+        pool[obj.name].Add(obj);
     }
 }
