@@ -4,11 +4,10 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length { get; private set; }
-        protected AudioClip() { }
+        AudioClip() { }
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, length = frequency > 0 ? (float)lengthSamples / frequency : 0 };
+            return new AudioClip { name = name };
         }
     }
 
@@ -17,7 +16,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool mute, loop;
-        public bool playOnAwake = true;
         [SerializeField] bool playing;
 
         public bool isPlaying { get { return playing && isActiveAndEnabled; } }

@@ -16,10 +16,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, typeof(Transform), true) { }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         internal GameObject(string name, Type transformType, bool register)
         {
             this.name = name;
@@ -31,7 +27,6 @@ namespace UnityEngine
 
         internal bool IsLive { get { return !isAsset && !pending && !destroyed; } }
         public Transform transform { get { Engine.Check(this); return tf; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeInHierarchy { get { return activeSelf && (tf.parentT == null || tf.parentT.go.activeInHierarchy); } }
 
         public void SetActive(bool value)
@@ -74,35 +69,6 @@ namespace UnityEngine
             Engine.Check(this);
             foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
             return null;
-        }
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in components) if (c is T t) list.Add(t);
-            return list.ToArray();
-        }
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            Collect(this, includeInactive, list);
-            return list.ToArray();
-        }
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
-        {
-            if (!includeInactive && !go.activeInHierarchy) return;
-            foreach (Component c in go.components) if (c is T t) list.Add(t);
-            foreach (Transform child in go.tf.children) Collect(child.go, includeInactive, list);
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = tf; t != null; t = t.parentT)
-                foreach (Component c in t.go.components) if (c is T found) return found;
-            return default(T);
         }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null); }

@@ -42,7 +42,7 @@ namespace UnityEngine
                 if (!go.destroyed && go.tf.parentT == null) Engine.DestroyNow(go);
             Engine.objects.Clear(); Engine.behaviours.Clear(); Engine.coroutines.Clear(); Engine.timers.Clear();
             Engine.toDestroy.Clear(); Engine.scenes.Clear(); Engine.prefabs.Clear(); Engine.cameras.Clear(); Engine.bodies.Clear();
-            Engine.building = null; Engine.assetDepth = 0; Engine.pendingScene = null; Engine.sceneName = "";
+            Engine.building = null; Engine.assetDepth = 0; Engine.pendingScene = null;
             Engine.time = Engine.realtime = Engine.fixedAcc = 0; Engine.frame = 0;
             Time.frameDelta = Time.unscaledDelta = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
             Input.Clear(); SetScreen(1080, 1920);
@@ -72,7 +72,7 @@ namespace UnityEngine
         internal static int assetDepth;
         internal static long seq, frame, stamp;
         internal static double time, realtime, fixedAcc;
-        internal static string pendingScene, sceneName = "";
+        internal static string pendingScene;
         const double Eps = 1e-5;
 
         internal static void Check(Object o)
@@ -191,7 +191,6 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray())
                 if (!go.destroyed && !go.isAsset && go.tf.parentT == null && !go.dontDestroy) DestroyNow(go);
             Sweep();
-            sceneName = name;
             var made = new List<GameObject>();
             building = made;
             try { build(); }
@@ -229,7 +228,6 @@ namespace UnityEngine
                 co.wait = y; co.frame = frame; co.stamp = stamp;
                 if (y is WaitForSeconds ws) co.until = time + ws.seconds;
                 else if (y is WaitForSecondsRealtime wr) co.until = realtime + wr.seconds;
-                else if (y is CustomYieldInstruction cy) { if (!cy.keepWaiting) continue; }
                 else if (y is Coroutine || y is IEnumerator)
                 {
                     Coroutine child = y as Coroutine ?? StartRoutine(co.owner, (IEnumerator)y, null);
@@ -258,7 +256,6 @@ namespace UnityEngine
             {
                 case WaitForSeconds _: return time >= c.until - Eps;
                 case WaitForSecondsRealtime _: return realtime >= c.until - Eps;
-                case CustomYieldInstruction y: return !y.keepWaiting;
                 case WaitForFixedUpdate _: case WaitForEndOfFrame _: case Coroutine _: return false;
                 default: return true;   // null or any other value: the next frame
             }
@@ -279,6 +276,9 @@ namespace UnityEngine
         // ---- one frame ----
         internal static void Frame(float dt)
         {
+            // Destroy / LoadScene called by the host between frames belong to the frame before (as a UI
+            // click inside Unity's frame would), so they take effect before this frame runs.
+            EndOfFrame();
             frame++;
             realtime += dt;
             Time.unscaledDelta = dt;
@@ -322,7 +322,11 @@ namespace UnityEngine
             }
             Each("LateUpdate", true);
             ResumeWaiting<WaitForEndOfFrame>();
+            EndOfFrame();
+        }
 
+        static void EndOfFrame()
+        {
             while (toDestroy.Count > 0)
             {
                 Object[] list = toDestroy.ToArray();

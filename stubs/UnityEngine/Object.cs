@@ -13,7 +13,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get { return _name; } set { _name = value; } }
-        public int GetInstanceID() { return id; }
         public override string ToString() { return this ? name + " (" + GetType().FullName + ")" : "null"; }
 
         static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
@@ -39,42 +38,44 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.go;
-            if (go != null) go.tf.rootT.go.dontDestroy = true;
+            if (go != null) go.tf.root.go.dontDestroy = true;
         }
 
         public static T FindObjectOfType<T>() where T : Object
         {
+            T[] all = FindObjectsOfType<T>();
+            return all.Length > 0 ? all[0] : null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var list = new List<T>();
             foreach (GameObject go in Engine.objects.ToArray())
                 if (!go.isAsset && !go.destroyed && go.activeInHierarchy)
                     foreach (Component c in go.components)
-                        if (c is T t) return t;
-            return null;
+                        if (c is T t) list.Add(t);
+            return list.ToArray();
         }
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return Clone(original, null, null, null, false);
+            return Clone(original, null, null, null);
         }
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return Clone(original, parent, null, null, false);
-        }
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            return Clone(original, parent, null, null, instantiateInWorldSpace);
+            return Clone(original, parent, null, null);
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return Clone(original, null, position, rotation, false);
+            return Clone(original, null, position, rotation);
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            return Clone(original, parent, position, rotation, false);
+            return Clone(original, parent, position, rotation);
         }
 
         // Copies the whole hierarchy: new component instances (constructors run), then Unity-serialized fields,
         // with references into the copied hierarchy pointed at the copies.
-        static T Clone<T>(T original, Transform parent, Vector3? position, Quaternion? rotation, bool worldSpace) where T : Object
+        static T Clone<T>(T original, Transform parent, Vector3? position, Quaternion? rotation) where T : Object
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.go;
@@ -100,11 +101,7 @@ namespace UnityEngine
             {
                 t.localPosition = o.position; t.localRotation = o.rotation;
             }
-            else if (parent != null && position == null)
-            {
-                t.SetParentRaw(parent);
-                if (worldSpace) { t.position = o.position; t.rotation = o.rotation; }
-            }
+            else if (position == null) t.SetParentRaw(parent);
             else
             {
                 if (parent != null) t.SetParentRaw(parent);
@@ -122,7 +119,6 @@ namespace UnityEngine
             go.tag = src.tag; go.layer = src.layer; go.activeSelf = src.activeSelf;
             map[src] = go; map[src.tf] = go.tf;
             go.tf.localPosition = src.tf.localPosition; go.tf.localRotation = src.tf.localRotation; go.tf.localScale = src.tf.localScale;
-            if (src.tf is RectTransform r) { ((RectTransform)go.tf).sizeDelta = r.sizeDelta; }
             foreach (Component c in src.components)
             {
                 if (c is Transform) continue;

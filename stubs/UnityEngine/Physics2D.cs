@@ -24,11 +24,10 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
     }
     public class PolygonCollider2D : Collider2D { }
-    public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
-    public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; }
+    public class CircleCollider2D : Collider2D { }
+    public class BoxCollider2D : Collider2D { }
 
     public class Joint2D : Behaviour { public Rigidbody2D connectedBody; }
     public class HingeJoint2D : Joint2D { }

@@ -18,7 +18,6 @@ namespace UnityEngine
             string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault() : null;
             return file == null ? null : (T)(Object)new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
         }
-        public static Object Load(string path) { return Load<Object>(path); }
     }
 
     public class TextAsset : Object
@@ -53,9 +52,5 @@ namespace UnityEngine
             return result;
         }
         public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), options); }
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            return JsonSerializer.Serialize(obj, obj.GetType(), new JsonSerializerOptions { IncludeFields = true, WriteIndented = prettyPrint });
-        }
     }
 }

@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -24,6 +25,13 @@ namespace UnityEngine
                     if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Serializable(f.FieldType, false))
                         list.Add(f);
             return cache[type] = list.ToArray();
+        }
+
+        // With no parameterless constructor Unity makes the object without running one; so does this.
+        static object New(Type t)
+        {
+            bool hasCtor = t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+            return hasCtor ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
         }
 
         static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
@@ -47,7 +55,7 @@ namespace UnityEngine
             if (IsList(t)) return Activator.CreateInstance(t);
             if (IsCustom(t) && !t.IsValueType && depth < MaxDepth)
             {
-                object o = Activator.CreateInstance(t, true);
+                object o = New(t);
                 Init(o, depth + 1);
                 return o;
             }
@@ -93,7 +101,7 @@ namespace UnityEngine
                 return r;
             }
             if (depth >= MaxDepth) return t.IsValueType ? v : null;
-            object n = Activator.CreateInstance(t, true);
+            object n = New(t);
             Copy(v, n, map, depth + 1);
             return n;
         }

@@ -12,6 +12,5 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static float time { get { return (float)Engine.time; } }
         public static float realtimeSinceStartup { get { return (float)Engine.realtime; } }
-        public static int frameCount { get { return (int)Engine.frame; } }
     }
 }
