@@ -185,13 +185,8 @@ public static class DamoScene
         {
             Add<PropArmor>(go);
             Obj("Glow", go);
-            Obj("GetEffect", go, false);
         }
-        else
-        {
-            Obj("GetEffect", go, false);
-        }
-        e.EffectFangYu = Obj("EffectFangYu", go, false);
+        Obj("GetEffect", go, false);
         return go;
     }
 
@@ -214,7 +209,7 @@ public static class DamoScene
     #region 人物
     static GameObject Limb(string name, GameObject parent, PartType part, int damage)
     {
-        GameObject go = parent == null ? Obj(name) : Obj(name, parent);
+        GameObject go = Obj(name, parent);
         go.tag = "Player";
         Limb limb = Add<Limb>(go);
         limb.part = part;
