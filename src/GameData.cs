@@ -127,6 +127,14 @@ public class GameData : MonoBehaviour {
         // Assumes fpp has at least one entry and every entry has as many fpi items as the first.
         // An empty list throws here.
         FashionNum = fpd.fpp.Count * fpd.fpp[0].fpi.Length;//计算时装总数量   
+        //时装解锁状态从存档读入，开始界面的解锁数与结算奖励都读这里
+        foreach (FashionProducPart part in fpd.fpp)
+        {
+            foreach (FashionProductInfo info in part.fpi)
+            {
+                info.isUnclock = PlayerPrefs.GetInt("Fashion" + info.fashionId + part.fpt + "isUnclock", 0) == 1;
+            }
+        }
         GetModel();
         Init();
                   

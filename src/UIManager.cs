@@ -317,7 +317,7 @@ public class UIManager : MonoBehaviour {
         int amount = 0;
         foreach (FashionProducPart item in GameData.instance.fpd.fpp) {
             foreach (var i in item.fpi) {
-                if (PlayerPrefs.GetInt("Fashion" + i.fashionId + item.fpt + "isUnclock", 0) == 1) {
+                if (i.isUnclock) {
                     amount++;
                 }
             }
