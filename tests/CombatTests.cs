@@ -123,7 +123,8 @@ public class CombatTests : GameTest
     {
         Launch();
         StartRun();
-        Host.Run(1.1f);
+        // The hub's interstitial, which game over plays, is ready 3 s after launch (SDKBinding.DelayInitial).
+        Host.Run(3.5f);
         Player p = ThePlayer;
         Hit(Throw(4), p.head);
         Assert.True(p.isDeath);
