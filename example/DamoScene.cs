@@ -415,8 +415,10 @@ public static class DamoScene
         GameObject[] soundOnOff = { Obj("SoundOn", pSetting), Obj("SoundOff", pSetting), Obj("SoundOn", pPause), Obj("SoundOff", pPause) };
 
         GameObject pArmor = Obj("GameArmor", canvas, false);
+        Add<ArmorPanel>(pArmor);
         GameObject pShop = Obj("GameShop", canvas, false);
         GameObject pFashion = Obj("GameFashion", canvas, false);
+        Add<FashionPanel>(pFashion);
         Add<Animation>(pFashion);
         GameObject pFashionGround = Obj("FashionGround", canvas, false);
         GameObject pRanking = Obj("GameRanking", canvas, false);

@@ -96,8 +96,8 @@ public class ControlsTests : GameTest
         Level.SetUserAgreementEnable(false);
         Assert.False(Level.P_UserAgreement.activeSelf);
 
-        ArmorPanel armor = Level.P_GameArmor.AddComponent<ArmorPanel>();
-        FashionPanel fashion = Level.P_GameFashion.AddComponent<FashionPanel>();
+        ArmorPanel armor = Level.P_GameArmor.GetComponent<ArmorPanel>();
+        FashionPanel fashion = Level.P_GameFashion.GetComponent<FashionPanel>();
         Level.SetArmorPanelEnable(true);
         Assert.True(Level.P_GameArmor.activeSelf);
         armor.HidePanel();
