@@ -29,6 +29,20 @@ public class LaunchTests : GameTest
         Assert.True(Object.FindObjectsOfType<Enemy>().Count(e => e.eType == EnemyType.NormalWeapon && e.Moving) >= 2);
     }
 
+    [Fact]
+    public void TheStartPlaysTheGivenSecondsAndPrintsEachOne()
+    {
+        System.IO.TextWriter console = System.Console.Out;
+        System.IO.StringWriter output = new System.IO.StringWriter();
+        System.Console.SetOut(output);
+        try { Program.Main(new[] { "2" }); }
+        finally { System.Console.SetOut(console); }
+        string[] lines = output.ToString().Split('\n');
+        Assert.Contains(lines, l => l.StartsWith("Damo: Ready"));
+        Assert.Contains(lines, l => l.StartsWith("  2s  state Game  timer 1s  health 1.00"));
+        Assert.Contains("end after 2 s", lines.Last(l => l.Length > 0));
+    }
+
     [Theory]
     [InlineData(1125, 2436, Model.iphoneX, 45.4f, 1.56f, 46f)]
     [InlineData(1536, 2048, Model.ipad, 32f, 0.94f, 32f)]
