@@ -40,6 +40,11 @@ public class Enemy : MonoBehaviour {
     private void OnEnable()
     {
         speedLevel = 0;
+        //池中复用时恢复被格挡关闭的碰撞体
+        if (pgc2D != null)
+        {
+            pgc2D.enabled = true;
+        }
     }
 
     public int ArmorId; //装备id
@@ -130,8 +135,9 @@ public class Enemy : MonoBehaviour {
     private void Update()
     {
         // Bounce off the side walls: at x <= -19 force rightward, at x >= 19 force leftward, then
-        // restart the move so the new direction and rotation take effect.
-        if (track == MotionTrack.ElasticityFalling)
+        // restart the move so the new direction and rotation take effect. A knocked-away weapon
+        // no longer bounces, so its arc is not restarted at the wall.
+        if (track == MotionTrack.ElasticityFalling && Moving)
         {
             if (transform.position.x <= -19f)
             {
@@ -147,8 +153,8 @@ public class Enemy : MonoBehaviour {
             }
         }
         // Speed ramps every 5 timer units after 30: at 30 it rises 5%, at 35 another 5%, and so
-        // on. speedLevel is reset in OnEnable, but speed is not, so a pooled object reused after a
-        // ramp keeps its raised speed.
+        // on. speedLevel is reset in OnEnable, and the spawners set speed from the weapon table
+        // before StartMoving, so a pooled object replays the steps from its base speed.
         if (UIManager.manager.timer > 30 + speedLevel * 5)
         {
             speedLevel++;
@@ -674,8 +680,8 @@ public class Enemy : MonoBehaviour {
 
                 if (dis <= 12)
                 {
-                    //停止下降
-                    StopCoroutine("VerticalMove");
+                    //停止下降（任何轨迹的移动协程）
+                    StopAllCoroutines();
                     rb2D.velocity = Vector2.zero;
                     // Skill pickups fall through to the shared block below; armour pickups finish
                     // inside their own case; any other type is ignored.

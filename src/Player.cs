@@ -797,7 +797,7 @@ public class Player : MonoBehaviour
         }
     }
     /// <summary>
-    /// Arm limbs are flagged as armored for 5 seconds, then cleared.
+    /// Arm limbs are flagged as armored for 5 seconds, then left armored only where arm armor is worn.
     /// </summary>
     IEnumerator ShadowLessHand()
     {
@@ -806,10 +806,10 @@ public class Player : MonoBehaviour
         LeftArmDown.GetComponent<Limb>().isArmor = true;
         RightArmDown.GetComponent<Limb>().isArmor = true;
         yield return new WaitForSeconds(5f);
-        LeftArmUp.GetComponent<Limb>().isArmor = false;
-        RightArmUp.GetComponent<Limb>().isArmor = false;
-        LeftArmDown.GetComponent<Limb>().isArmor = false;
-        RightArmDown.GetComponent<Limb>().isArmor = false;
+        LeftArmUp.GetComponent<Limb>().isArmor = A_LeftUpArm.gameObject.activeSelf;
+        RightArmUp.GetComponent<Limb>().isArmor = A_RightUpArm.gameObject.activeSelf;
+        LeftArmDown.GetComponent<Limb>().isArmor = A_LeftArm.gameObject.activeSelf;
+        RightArmDown.GetComponent<Limb>().isArmor = A_RightArm.gameObject.activeSelf;
         yield return null;
     }
     IEnumerator ShadowLessHand2()
@@ -817,8 +817,8 @@ public class Player : MonoBehaviour
         RightArmUp.GetComponent<Limb>().isArmor = true;
         LeftArmUp.GetComponent<Limb>().isArmor = true;
         yield return new WaitForSeconds(5f);
-        LeftArmUp.GetComponent<Limb>().isArmor = false;
-        RightArmUp.GetComponent<Limb>().isArmor = false;
+        LeftArmUp.GetComponent<Limb>().isArmor = A_LeftUpArm.gameObject.activeSelf;
+        RightArmUp.GetComponent<Limb>().isArmor = A_RightUpArm.gameObject.activeSelf;
         yield return null;
     }
     /// <summary>
@@ -1333,6 +1333,7 @@ public class Player : MonoBehaviour
         if (S_FHipBack != null)
         {
             F_part.TryGetValue(PartType.HipBack, out SpriteRenderer temp);
+            temp.gameObject.SetActive(true);
             temp.sprite = S_FHipBack;
         }
         else

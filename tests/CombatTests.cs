@@ -116,6 +116,10 @@ public class CombatTests : GameTest
         Assert.False(blocked.GetComponent<Enemy>().Moving);
         Assert.True(p.A_LeftArm.gameObject.activeSelf);
         Assert.True(p.LeftArmDown.GetComponent<Limb>().isArmor);
+        Host.Run(5f);
+        Assert.False(p.isShadowlessHand);
+        Assert.True(p.LeftArmUp.GetComponent<Limb>().isArmor && p.RightArmUp.GetComponent<Limb>().isArmor);
+        Assert.True(p.LeftArmDown.GetComponent<Limb>().isArmor && p.RightArmDown.GetComponent<Limb>().isArmor);
     }
 
     [Fact]
@@ -222,6 +226,21 @@ public class CombatTests : GameTest
         Hit(Throw(0), ThePlayer.LeftFoot);
         Assert.Equal(67f, ThePlayer.health);
         Assert.Equal(67f / 70f, UI.HealthImage.fillAmount, 4);
+    }
+
+    [Fact]
+    public void BlockedWeaponBackFromThePoolCanHitAgain()
+    {
+        Launch();
+        StartRun();
+        Host.Run(1.1f);
+        ThePlayer.SetArmorBody(0);
+        GameObject spear = Throw(3); // horizontal weapons come only after 10 s: this is the pool's one copy
+        Hit(spear, ThePlayer.body);
+        Host.Run(8.1f);
+        Assert.False(spear.activeSelf);
+        Assert.Same(spear, Throw(3));
+        Assert.True(spear.GetComponent<PolygonCollider2D>().enabled);
     }
 
     [Fact]
