@@ -52,9 +52,8 @@ public class GameData : MonoBehaviour {
             return _record;
         }
         set {
-            // Only a larger time replaces the record, compared against the cached field. The
-            // cached field is refreshed only by the getter or an earlier set, so read RecordTime
-            // first to compare against the stored value.
+            // Only a larger time replaces the record, compared against the stored value.
+            _record = PlayerPrefs.GetInt("RecordTime", 0);
             if (value > _record)
             {
                 _record = value;

@@ -111,9 +111,13 @@ public class LevelManager : MonoBehaviour
                     weaponSize = PlayerPrefs.GetFloat("WeaponSize", 2);
 
 
+                    // Health is filled only here, at the start of a run, so resuming from pause
+                    // through Game keeps the health the player had.
+                    player.GetComponent<Player>().d_health = PlayerPrefs.GetFloat("PlayerHealth", 100);
+                    player.GetComponent<Player>().health = player.GetComponent<Player>().d_health;
                     // Assigning Game from inside the Start case re-enters this setter, so the Game
-                    // case runs (health reset, timeScale 1, panels) before the rest of Start
-                    // continues; the spawn loops started below then see gamestate == Game.
+                    // case runs (timeScale 1, panels) before the rest of Start continues; the
+                    // spawn loops started below then see gamestate == Game.
                     gamestate = GameState.Game;
                     //UI计时器开始
                     UIManager.manager.StartTimer();
@@ -165,8 +169,6 @@ public class LevelManager : MonoBehaviour
                 //游戏状态
                 case GameState.Game:
                     player.GetComponent<Player>().isMoving = true;
-                    player.GetComponent<Player>().d_health = PlayerPrefs.GetFloat("PlayerHealth", 100);
-                    player.GetComponent<Player>().health = player.GetComponent<Player>().d_health;
                     //恢复时间流速
                     Time.timeScale = 1f;
                     HideAllPanel();
@@ -1034,8 +1036,8 @@ public class LevelManager : MonoBehaviour
         {
             HideAllPanel();
 
-            P_GameFashion.GetComponent<Animation>().Play("FashionEnter");
             P_GameFashion.SetActive(true);
+            P_GameFashion.GetComponent<Animation>().Play("FashionEnter");
             StopCoroutine("MoveMainCameraToUp");
             StartCoroutine("MoveMainCameraToDown");
             UIManager.manager.SetFashionPanel();

@@ -38,6 +38,7 @@ public class ControlsTests : GameTest
         Launch();
         StartRun();
         Host.Run(2f);
+        ThePlayer.SetHealth(-30);
         Level.SetGameState((int)GameState.Pause);
         Host.Run(1f);
         Assert.Equal(0, Time.timeScale);
@@ -52,6 +53,7 @@ public class ControlsTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Assert.True(Level.P_Game.activeSelf && !Level.P_GamePause.activeSelf);
         Assert.Equal("3s", UI.txt_time.text);
+        Assert.Equal(ThePlayer.d_health - 30, ThePlayer.health);
 
         LevelManager old = Level;
         Level.SetGameState((int)GameState.Restart);

@@ -117,6 +117,19 @@ public class ShopTests : GameTest
         Assert.Equal(3, Trials(0) + Trials(1));
     }
 
+    [Fact]
+    public void RewardBarStillFillsWhenEveryOutfitIsOwned()
+    {
+        foreach (string part in new[] { "Head", "Body", "LowerBody" })
+            PlayerPrefs.SetInt("Fashion1" + part + "isUnclock", 1);
+        Launch();
+        PlayAndDie(10f);
+        Host.Run(3f);
+        Assert.True(UI.TimeBar.fillAmount > 0.25f); // 11.5 s / 40, as after the last tier
+        Assert.False(UI.Faild_Fashion.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("TodayRewardNumber"));
+    }
+
     // ---- Job 9: armour shop (issue 7) ----
 
     [Fact]
@@ -289,6 +302,19 @@ public class ShopTests : GameTest
 
         Restart();
         Assert.Equal("Fashion1Head", ThePlayer.GetComponent<SpriteRenderer>().sprite.name);
+    }
+
+    [Fact]
+    public void LowerBodyOutfitWithoutABackHipHidesItAndTheNextOneShowsItAgain()
+    {
+        Launch();
+        Fashion one = GameData.instance.fashion.fashion[1];
+        one.fashionPart = System.Array.FindAll(one.fashionPart, f => f.type != PartType.HipBack);
+        ThePlayer.SetFashionLowerBody(1);
+        Assert.False(ThePlayer.F_HipBack.gameObject.activeSelf);
+        ThePlayer.SetFashionLowerBody(0);
+        Assert.True(ThePlayer.F_HipBack.gameObject.activeSelf);
+        Assert.Equal("Fashion0HipBack", ThePlayer.F_HipBack.sprite.name);
     }
 
     [Fact]
