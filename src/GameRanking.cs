@@ -79,8 +79,7 @@ public class GameRanking : MonoBehaviour
     [DllImport("__Internal")]
     private static extern void getTotalRank();
     /// <summary>
-    /// Called from the page with the ranking JSON. A null content array throws when its length is
-    /// logged, before the code is checked.
+    /// Called from the page with the ranking JSON.
     /// </summary>
     public void GetRankBackCall(string _rankInfo)
     {
@@ -88,7 +87,7 @@ public class GameRanking : MonoBehaviour
         //解析字符串到类里
         JsonClassGrounp jsonClass = JsonClassGrounp.Read(_rankInfo);
         //jsonClass.content的长度为全部人数
-        Debug.Log("JsonClass长度" + jsonClass.content.Length);
+        Debug.Log("JsonClass长度" + jsonClass.content?.Length);
         if(jsonClass.code != "0")
         {
             print("获取失败");
@@ -108,6 +107,7 @@ public class GameRanking : MonoBehaviour
             Debug.Log("AllLeaderboard为空");
         }
         AllLeaderboard = new List<GameObject>();//把list重新创建
+        myRanking.rank = 0;
 
 
         foreach (JsonClass item in jsonClass.content)
@@ -128,8 +128,7 @@ public class GameRanking : MonoBehaviour
             }           
             if (item.userName == GameData.instance.dgUID)//判断是不是自己
             {
-                // myRanking is never reset between calls, so a rank from an earlier load stays if
-                // the player is absent this time.
+                // myRanking is reset on each load, so the player absent this time shows as unranked.
                 myRanking.rank = item.rank;
             }
         }

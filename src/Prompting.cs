@@ -89,31 +89,32 @@ public class Prompting : MonoBehaviour
 
 
     /// <summary>
-    /// The callback runs before Hide, so a callback that reopens the dialog is hidden straight
-    /// after.
+    /// The dialog hides before the callback runs, so a callback that reopens the dialog stays shown.
     /// </summary>
     public void OkButtonOnClick()
     {
-        if (onOkCallBack != null)
-        {
-            onOkCallBack();
-        }
+        Action callBack = onOkCallBack;
         Hide();
+        if (callBack != null)
+        {
+            callBack();
+        }
     }
     public void PurchasingButtonOnClick()
     {
+        Hide();
         if (onPurchasingCallBack != null)
         {
             onPurchasingCallBack();
         }
-        Hide();
     }
     public void CancelButtonOnClick()
     {
-        if (onCancelCallBack != null)
-        {
-            onCancelCallBack();
-        }
+        Action callBack = onCancelCallBack;
         Hide();
+        if (callBack != null)
+        {
+            callBack();
+        }
     }
 }

@@ -55,7 +55,7 @@ public class SDKBinding : Singleton<SDKBinding>
             Initial();
             // Remote parameters are read three seconds later, presumably so DGParamManager, added
             // during Initial, has time to load them. Until then additionData stays null, and
-            // PlayVideo, PlayInter and ShowBanner will throw if called in that window.
+            // PlayVideo, PlayInter and ShowBanner return false if called in that window.
             Invoke("DelayInitial", 3f);
             alreadyInitial = true;
             // _Instance is set here so that the Instance check below compares against this first
@@ -382,6 +382,10 @@ public class SDKBinding : Singleton<SDKBinding>
                     }
                 });
             }
+            else
+            {
+                callback.Invoke(false);
+            }
 
         }
         else
@@ -499,7 +503,7 @@ public class SDKBinding : Singleton<SDKBinding>
     /// </summary>
     public bool PlayVideo(Action<bool> callback)
     {
-        if (videoAdsSDKDic == null || videoAdsSDKDic.Count == 0)
+        if (videoAdsSDKDic == null || videoAdsSDKDic.Count == 0 || additionData == null)
         {
             return false;
         }
@@ -561,7 +565,7 @@ public class SDKBinding : Singleton<SDKBinding>
     /// </summary>
     public bool PlayInter(Action<bool> callback)
     {
-        if (interAdsSDKDic == null || interAdsSDKDic.Count == 0)
+        if (interAdsSDKDic == null || interAdsSDKDic.Count == 0 || additionData == null)
         {
             return false;
         }
@@ -617,7 +621,7 @@ public class SDKBinding : Singleton<SDKBinding>
     /// </summary>
     public bool ShowBanner(BannerAdsSDKType sdkType)
     {
-        if (bannerAdsSDKDic == null || bannerAdsSDKDic.Count == 0)
+        if (bannerAdsSDKDic == null || bannerAdsSDKDic.Count == 0 || additionData == null)
         {
             return false;
         }

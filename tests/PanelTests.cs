@@ -101,20 +101,18 @@ public class PanelTests : GameTest
     }
 
     [Fact]
-    public void PromptLayoutsRunTheButtonsCallbackThenHide()
+    public void PromptLayoutsHideThenRunTheButtonsCallbackWhichMayOpenTheNextPrompt()
     {
         Launch();
         Prompting prompt = UI.prompt;
         string ran = null;
-        prompt.Show("buy?", () => ran = "buy" + prompt.gameObject.activeSelf, () => ran = "cancel");
+        prompt.Show("buy?", () => prompt.Show("ok", () => ran = "ok"), () => ran = "cancel");
         Assert.True(prompt.purchasingButton.gameObject.activeSelf && prompt.cancelButton.gameObject.activeSelf);
         Assert.False(prompt.okButton.gameObject.activeSelf);
         Assert.Equal("buy?", prompt.promptingText.text);
         prompt.PurchasingButtonOnClick();
-        Assert.Equal("buyTrue", ran);
-        Assert.False(prompt.gameObject.activeSelf);
-
-        prompt.Show("ok", () => ran = "ok");
+        Assert.True(prompt.gameObject.activeSelf);
+        Assert.Equal("ok", prompt.promptingText.text);
         Assert.True(prompt.okButton.gameObject.activeSelf);
         Assert.False(prompt.cancelButton.gameObject.activeSelf || prompt.purchasingButton.gameObject.activeSelf);
         prompt.OkButtonOnClick();

@@ -95,10 +95,13 @@ public class SdkTests : GameTest
     }
 
     [Fact]
-    public void HubPicksAdsByWeightAndReportsFalseForAnUnknownTypeOrAnEmptyHub()
+    public void HubPicksAdsByWeightAndReportsFalseBeforeItsParamsForAnUnknownTypeOrItemOrAnEmptyHub()
     {
-        Demo();
+        Launch();
         SDKBinding hub = SDKBinding.Instance;
+        // The remote params (and the ad weights) arrive 3 s after Awake: until then no ad plays.
+        Assert.False(hub.PlayInter(null) || hub.PlayVideo(null) || hub.ShowBanner(BannerAdsSDKType.AdmobBanner));
+        Host.Run(3.5f);
         hub.additionData.interChance[InterAdsSDKType.AdmobInter] = 0;
         hub.additionData.videoChance[VideoAdsSDKType.AdmobVideo] = 0;
         Assert.False(hub.PlayInter(null));
@@ -112,6 +115,9 @@ public class SdkTests : GameTest
 
         bool? paid = null;
         hub.PurchaseItem((IAPSDKType)9, ItemName.Item1, ok => paid = ok);
+        Assert.False(paid);
+        paid = null;
+        hub.PurchaseItem(IAPSDKType.DGIAP, (ItemName)9, ok => paid = ok); // no such item in the config
         Assert.False(paid);
         Assert.False(hub.Review((ReviewSDKType)9, null));
         Assert.False(hub.Share((ShareSDKType)9, ShareContentType.LocalImage, null));
