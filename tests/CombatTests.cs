@@ -1,4 +1,4 @@
-// Jobs 5 and 6: weapon hits (sticking, severing, armour, golden bell, head hits) and pickups; the rules of armour HP, bleeding and the pool.
+// Weapon hits (sticking, severing, armour, golden bell, head hits) and pickups; the rules of armour HP, bleeding and the pool.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 4, 7 and 18: joystick moving, pause / resume / restart, keys, user agreement, panels hiding, flicker.
+// Joystick moving, pause / resume / restart, keys, user agreement, panels hiding, flicker.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 1 to 3: first launch, Damo on Ready (language, device model, weapon table, start panel, outfits, sound), a run starting and spawning.
+// First launch, Damo on Ready (language, device model, weapon table, start panel, outfits, sound), a run starting and spawning.
 using System.Globalization;
 using System.Linq;
 using UnityEngine;

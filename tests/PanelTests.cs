@@ -1,4 +1,4 @@
-// Jobs 12 to 15 and XLocalization: ranking panel and page callback, settings, tuning panel, prompt dialog.
+// Ranking panel and page callback, settings, tuning panel, prompt dialog, XLocalization.
 using System.Linq;
 using UnityEngine;
 using Xunit;

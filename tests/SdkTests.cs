@@ -1,4 +1,4 @@
-// Jobs 16 and 17: the share button and the SDK hub as SDKDemo shows it, with the hub's own rules.
+// The share button and the SDK hub as SDKDemo shows it, with the hub's own rules.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 8 to 11 (issues 5 and 7): game over, armour shop, outfit shop, coin shop.
+// Game over, armour shop, outfit shop, coin shop.
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -32,7 +32,7 @@ public class ShopTests : GameTest
         Host.Frame();
     }
 
-    // ---- Job 8: game over ----
+    // ---- game over ----
 
     [Fact]
     public void GameOverKeepsOnlyALongerRecordAndPaysSqrtCoins()
@@ -130,7 +130,7 @@ public class ShopTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("TodayRewardNumber"));
     }
 
-    // ---- Job 9: armour shop (issue 7) ----
+    // ---- armour shop ----
 
     [Fact]
     public void ArmourShopShowsInfoBuysEquipsUnequipsOrSendsToTheCoinShop()
@@ -234,7 +234,7 @@ public class ShopTests : GameTest
                 Assert.Equal(10, copy.Find(forearm + "/" + child).GetComponent<ParticleSystemRenderer>().sortingOrder);
     }
 
-    // ---- Job 10: outfit shop ----
+    // ---- outfit shop ----
 
     [Fact]
     public void SwipesOpenAndCloseTheOutfitShopWithTabsAndScrollbar()
@@ -342,7 +342,7 @@ public class ShopTests : GameTest
         Assert.Equal("Fashion0Body", ThePlayer.F_Body.sprite.name);
     }
 
-    // ---- Job 11: coin shop (issue 5) ----
+    // ---- coin shop ----
 
     [Fact]
     public void UnpaidStoreShowsPurchaseFailedAndBackReturnsWhereTheShopWasOpened()
