@@ -280,65 +280,48 @@ public class Player : MonoBehaviour
     /// </summary>
     public void SetOrderInLayer(int addNum)
     {
-        SpriteRenderer S_head = head.GetComponent<SpriteRenderer>();
-        S_head.sortingOrder += addNum;
+        head.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_body = body.GetComponent<SpriteRenderer>();
-        S_body.sortingOrder += addNum;
+        body.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_Hip = Hip.GetComponent<SpriteRenderer>();
-        S_Hip.sortingOrder += addNum;
+        Hip.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_LeftArm1 = LeftArmUp.GetComponent<SpriteRenderer>();
-        S_LeftArm1.sortingOrder += addNum;
+        LeftArmUp.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_LeftArm2 = LeftArmDown.GetComponent<SpriteRenderer>();
-        S_LeftArm2.sortingOrder += addNum;
+        LeftArmDown.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_RightArm1 = RightArmUp.GetComponent<SpriteRenderer>();
-        S_RightArm1.sortingOrder += addNum;
+        RightArmUp.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_RightArm2 = RightArmDown.GetComponent<SpriteRenderer>();
-        S_RightArm2.sortingOrder += addNum;
+        RightArmDown.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_LeftLeg1 = LeftThigh.GetComponent<SpriteRenderer>();
-        S_LeftLeg1.sortingOrder += addNum;
+        LeftThigh.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_LeftLeg2 = LeftCalf.GetComponent<SpriteRenderer>();
-        S_LeftLeg2.sortingOrder += addNum;
+        LeftCalf.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_LeftLeg3 = LeftFoot.GetComponent<SpriteRenderer>();
-        S_LeftLeg3.sortingOrder += addNum;
+        LeftFoot.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_RightLeg1 = RightThigh.GetComponent<SpriteRenderer>();
-        S_RightLeg1.sortingOrder += addNum;
+        RightThigh.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_RightLeg2 = RightCalf.GetComponent<SpriteRenderer>();
-        S_RightLeg2.sortingOrder += addNum;
+        RightCalf.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
-        SpriteRenderer S_RightLeg3 = RightFoot.GetComponent<SpriteRenderer>();
-        S_RightLeg3.sortingOrder += addNum;
+        RightFoot.GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
         // Effect renderers are found by child name and child index, so renaming or reordering
         // children under these effect objects breaks this lookup.
         Transform Effect_jinzhongzhao = head.transform.Find("jinzhongzhaoEffect");
         for (int i = 0; i < Effect_jinzhongzhao.childCount; i++)
         {
-            ParticleSystemRenderer p_jinzhongzhao = Effect_jinzhongzhao.GetChild(i).GetComponent<ParticleSystemRenderer>();
-            p_jinzhongzhao.sortingOrder += addNum;
+            Effect_jinzhongzhao.GetChild(i).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
             // Only the third child of this effect has a nested particle renderer of its own that
             // also needs shifting.
             if (i == 2)
             {
-                ParticleSystemRenderer p_jinzhongzhao_sample = Effect_jinzhongzhao.GetChild(i).GetChild(0).GetComponent<ParticleSystemRenderer>();
-                p_jinzhongzhao_sample.sortingOrder += addNum;
+                Effect_jinzhongzhao.GetChild(i).GetChild(0).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
             }
         }
 
-        SpriteRenderer zhiliaosuduxian7 = head.transform.Find("zhiliaosuduxian-07").GetComponent<SpriteRenderer>();
-        zhiliaosuduxian7.sortingOrder += addNum;
-        SpriteRenderer zhiliaosuduxian1 = head.transform.Find("zhiliaosuduxian-07 (1)").GetComponent<SpriteRenderer>();
-        zhiliaosuduxian1.sortingOrder += addNum;
+        head.transform.Find("zhiliaosuduxian-07").GetComponent<SpriteRenderer>().sortingOrder += addNum;
+        head.transform.Find("zhiliaosuduxian-07 (1)").GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
         Transform Effect_zhiliao = head.transform.Find("zhiliao-01");
         for (int i = 0; i < Effect_zhiliao.childCount; i++)
@@ -347,110 +330,74 @@ public class Player : MonoBehaviour
             // the index decides which renderer type is fetched.
             if (i < 2)
             {
-                SpriteRenderer s_zhiliao = Effect_zhiliao.GetChild(i).GetComponent<SpriteRenderer>();
-                s_zhiliao.sortingOrder += addNum;
+                Effect_zhiliao.GetChild(i).GetComponent<SpriteRenderer>().sortingOrder += addNum;
             }
             else
             {
-                ParticleSystemRenderer p_zhiliao = Effect_zhiliao.GetChild(i).GetComponent<ParticleSystemRenderer>();
-                p_zhiliao.sortingOrder += addNum;
+                Effect_zhiliao.GetChild(i).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
             }
         }
-        ParticleSystemRenderer shadowLeftHandGlow = LeftArmDown.transform.Find("glow_00142- 1 (1)").GetComponent<ParticleSystemRenderer>();
-        shadowLeftHandGlow.sortingOrder += addNum;
-        SpriteRenderer shadowLeftHandzhiliaosuduxian = LeftArmDown.transform.Find("zhiliaosuduxian-06").GetComponent<SpriteRenderer>();
-        shadowLeftHandzhiliaosuduxian.sortingOrder += addNum;
+        LeftArmDown.transform.Find("glow_00142- 1 (1)").GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
+        LeftArmDown.transform.Find("zhiliaosuduxian-06").GetComponent<SpriteRenderer>().sortingOrder += addNum;
 
         Transform s_ShadowLeftHand = LeftArmDown.transform.Find("arm-01");
-        ParticleSystemRenderer s_ShadowLeftHand_0 = s_ShadowLeftHand.GetComponent<ParticleSystemRenderer>();
-        s_ShadowLeftHand_0.sortingOrder += addNum;
-        ParticleSystemRenderer s_ShadowLeftHand_00 = s_ShadowLeftHand.GetChild(0).GetComponent<ParticleSystemRenderer>();
-        s_ShadowLeftHand_00.sortingOrder += addNum;
-        ParticleSystemRenderer s_ShadowLeftHand_01 = s_ShadowLeftHand.GetChild(1).GetComponent<ParticleSystemRenderer>();
-        s_ShadowLeftHand_01.sortingOrder += addNum;
+        s_ShadowLeftHand.GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
+        s_ShadowLeftHand.GetChild(0).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
+        s_ShadowLeftHand.GetChild(1).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
 
-        ParticleSystemRenderer s_ShadowLeftHand_1 = s_ShadowLeftHand.GetChild(2).GetComponent<ParticleSystemRenderer>();
-        s_ShadowLeftHand_1.sortingOrder += addNum;
-        ParticleSystemRenderer s_ShadowLeftHand_10 = s_ShadowLeftHand.GetChild(2).GetChild(0).GetComponent<ParticleSystemRenderer>();
-        s_ShadowLeftHand_10.sortingOrder += addNum;
-        ParticleSystemRenderer s_ShadowLeftHand_100 = s_ShadowLeftHand.GetChild(2).GetChild(1).GetComponent<ParticleSystemRenderer>();
-        s_ShadowLeftHand_100.sortingOrder += addNum;
+        s_ShadowLeftHand.GetChild(2).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
+        s_ShadowLeftHand.GetChild(2).GetChild(0).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
+        s_ShadowLeftHand.GetChild(2).GetChild(1).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
 
         Transform s_ShadowRightHand = RightArmDown.transform.Find("arm-01");
-        ParticleSystemRenderer ShadowRightHand_0 = s_ShadowRightHand.GetComponent<ParticleSystemRenderer>();
-        ShadowRightHand_0.sortingOrder += addNum;
-        ParticleSystemRenderer ShadowRightHand_00 = s_ShadowRightHand.GetChild(0).GetComponent<ParticleSystemRenderer>();
-        ShadowRightHand_00.sortingOrder += addNum;
-        ParticleSystemRenderer ShadowRightHand_01 = s_ShadowRightHand.GetChild(1).GetComponent<ParticleSystemRenderer>();
-        ShadowRightHand_01.sortingOrder += addNum;
+        s_ShadowRightHand.GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
+        s_ShadowRightHand.GetChild(0).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
+        s_ShadowRightHand.GetChild(1).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
 
-        ParticleSystemRenderer ShadowRightHand_1 = s_ShadowRightHand.GetChild(2).GetComponent<ParticleSystemRenderer>();
-        ShadowRightHand_1.sortingOrder += addNum;
-        ParticleSystemRenderer ShadowRightHand_10 = s_ShadowRightHand.GetChild(2).GetChild(0).GetComponent<ParticleSystemRenderer>();
-        ShadowRightHand_10.sortingOrder += addNum;
-        ParticleSystemRenderer ShadowRightHand_11 = s_ShadowRightHand.GetChild(2).GetChild(1).GetComponent<ParticleSystemRenderer>();
-        ShadowRightHand_11.sortingOrder += addNum;
+        s_ShadowRightHand.GetChild(2).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
+        s_ShadowRightHand.GetChild(2).GetChild(0).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
+        s_ShadowRightHand.GetChild(2).GetChild(1).GetComponent<ParticleSystemRenderer>().sortingOrder += addNum;
         // Armor and outfit renderers must shift by the same amount as the limbs, or they would
         // draw behind or in front of the wrong body part.
-        SpriteRenderer A_s_body = A_Body;
-        A_s_body.sortingOrder += addNum;
+        A_Body.sortingOrder += addNum;
 
-        SpriteRenderer A_s_LeftArm = A_LeftArm;
-        A_s_LeftArm.sortingOrder += addNum;
+        A_LeftArm.sortingOrder += addNum;
 
-        SpriteRenderer A_s_LeftCalf = A_LeftCalf;
-        A_s_LeftCalf.sortingOrder += addNum;
+        A_LeftCalf.sortingOrder += addNum;
 
-        SpriteRenderer A_s_LeftUpArm = A_LeftUpArm;
-        A_s_LeftUpArm.sortingOrder += addNum;
+        A_LeftUpArm.sortingOrder += addNum;
 
-        SpriteRenderer A_s_RightArm = A_RightArm;
-        A_s_RightArm.sortingOrder += addNum;
+        A_RightArm.sortingOrder += addNum;
 
-        SpriteRenderer A_s_RightCalf = A_RightCalf;
-        A_s_RightCalf.sortingOrder += addNum;
+        A_RightCalf.sortingOrder += addNum;
 
-        SpriteRenderer A_s_RightUpArm = A_RightUpArm;
-        A_s_RightUpArm.sortingOrder += addNum;
+        A_RightUpArm.sortingOrder += addNum;
 
-        SpriteRenderer F_s_body = F_Body;
-        F_s_body.sortingOrder += addNum;
+        F_Body.sortingOrder += addNum;
 
-        SpriteRenderer F_s_HipBack = F_HipBack;
-        F_s_HipBack.sortingOrder += addNum;
+        F_HipBack.sortingOrder += addNum;
 
-        SpriteRenderer F_s_HipForward = F_HipForward;
-        F_s_HipForward.sortingOrder += addNum;
+        F_HipForward.sortingOrder += addNum;
 
-        SpriteRenderer F_s_LeftArm2 = F_LeftArmDown;
-        F_s_LeftArm2.sortingOrder += addNum;
+        F_LeftArmDown.sortingOrder += addNum;
 
-        SpriteRenderer F_s_LeftArm1 = F_LeftArmUp;
-        F_s_LeftArm1.sortingOrder += addNum;
+        F_LeftArmUp.sortingOrder += addNum;
 
-        SpriteRenderer F_s_LeftCalf = F_LeftCalf;
-        F_s_LeftCalf.sortingOrder += addNum;
+        F_LeftCalf.sortingOrder += addNum;
 
-        SpriteRenderer F_s_LeftFoot = F_LeftFoot;
-        F_s_LeftFoot.sortingOrder += addNum;
+        F_LeftFoot.sortingOrder += addNum;
 
-        SpriteRenderer F_s_LeftThigh = F_LeftThigh;
-        F_s_LeftThigh.sortingOrder += addNum;
+        F_LeftThigh.sortingOrder += addNum;
 
-        SpriteRenderer F_s_RightArm2 = F_RightArmDown;
-        F_s_RightArm2.sortingOrder += addNum;
+        F_RightArmDown.sortingOrder += addNum;
 
-        SpriteRenderer F_s_RightArm1 = F_RightArmUp;
-        F_s_RightArm1.sortingOrder += addNum;
+        F_RightArmUp.sortingOrder += addNum;
 
-        SpriteRenderer F_s_RightCalf = F_RightCalf;
-        F_s_RightCalf.sortingOrder += addNum;
+        F_RightCalf.sortingOrder += addNum;
 
-        SpriteRenderer F_s_RightFoot = F_RightFoot;
-        F_s_RightFoot.sortingOrder += addNum;
+        F_RightFoot.sortingOrder += addNum;
 
-        SpriteRenderer F_s_RightThigh = F_RightThigh;
-        F_s_RightThigh.sortingOrder += addNum;
+        F_RightThigh.sortingOrder += addNum;
     }
     /// <summary>
     /// Both hit effects are single reused objects. A new hit moves the same object to the new
@@ -484,17 +431,17 @@ public class Player : MonoBehaviour
     /// </summary>
     public void UpdateBlood()
     {
-        int num = weapons.Count * 2;
-        if (num > 20)
+        int rate = weapons.Count * 2;
+        if (rate > 20)
         {
-            num = 20;
+            rate = 20;
         }
-        else if (num < 3 && num > 0)
+        else if (rate < 3 && rate > 0)
         {
-            num = 3;
+            rate = 3;
         }
         ParticleSystem.EmissionModule pe = Effect_Blood.emission;
-        pe.rateOverTimeMultiplier = num;
+        pe.rateOverTimeMultiplier = rate;
     }
     /// <summary>
     /// Every body part gets the Plate tag, so any code that checks tags treats the whole body
