@@ -176,7 +176,7 @@ public class GameData : MonoBehaviour {
         return language;
     }//获得当前系统语言
     public void GetModel() {
-        float aspect = (float)Screen.height / (float)Screen.width;//计算屏幕比
+        float aspect = (float)Screen.height / Screen.width;//计算屏幕比
         // Rounding to two places lets exact equality match common ratios, e.g. 1920/1080 = 1.777…
         // becomes 1.78 and 2436/1125 = 2.165… becomes 2.17, which counts as iphoneX.
         aspect = (float)Math.Round(aspect, 2);//保留两位小数
@@ -268,7 +268,7 @@ public class GameData : MonoBehaviour {
                 animation.Sample();
 
                 // exceeds the length?
-                if ((progressTime) >= currState.length)
+                if (progressTime >= currState.length)
                 {
                     // check the wrap mode
                     if (currState.wrapMode != WrapMode.Loop)

@@ -42,8 +42,7 @@ public class JsonClassGrounp
     public static JsonClassGrounp Read(string json)
     {
         // Uses JsonUtility, not LitJson, so field names must exactly match the JSON keys.
-        JsonClassGrounp result = JsonUtility.FromJson<JsonClassGrounp>(json);     
-        return result;
+        return JsonUtility.FromJson<JsonClassGrounp>(json);
     }   
 }
 /// <summary>

@@ -108,7 +108,7 @@ public class IAPPruchasing : MonoBehaviour, IStoreListener
         {
             if (ButtonId==4)
             {
-                m_StoreController.InitiatePurchase("com.zalvinia.duodao.google.removeads".ToString());
+                m_StoreController.InitiatePurchase("com.zalvinia.duodao.google.removeads");
             }
             else
             {

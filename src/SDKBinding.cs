@@ -434,8 +434,7 @@ public class SDKBinding : Singleton<SDKBinding>
             return null;
         }
 
-        ItemUnit item = itemsDataList[(int)itemName].Clone();
-        return item;
+        return itemsDataList[(int)itemName].Clone();
     }
 
     #endregion
@@ -515,15 +514,15 @@ public class SDKBinding : Singleton<SDKBinding>
         {
             if (videoAds.Value.VideoIsAvaliable())
             {
-                int temp = 0;
+                int weight = 0;
                 // A network with no configured weight gets 0. It is then never chosen, although it
                 // still counts as available.
                 if (additionData.videoChance.ContainsKey(videoAds.Key))
                 {
-                    temp = additionData.videoChance[videoAds.Key];
+                    weight = additionData.videoChance[videoAds.Key];
                 }
-                canPlayVideoDic.Add(videoAds.Value, temp);
-                totalWeight += temp;
+                canPlayVideoDic.Add(videoAds.Value, weight);
+                totalWeight += weight;
 
             }
         }
@@ -579,13 +578,13 @@ public class SDKBinding : Singleton<SDKBinding>
             if (interAds.Value.InterIsAvaliable())
             {
 
-                int temp = 0;
+                int weight = 0;
                 if (additionData.interChance.ContainsKey(interAds.Key))
                 {
-                    temp = additionData.interChance[interAds.Key];
+                    weight = additionData.interChance[interAds.Key];
                 }
-                canPlayInterDic.Add(interAds.Value, temp);
-                totalWeight += temp;
+                canPlayInterDic.Add(interAds.Value, weight);
+                totalWeight += weight;
 
             }
         }
