@@ -9,7 +9,7 @@ public class SDKDemo : MonoBehaviour {
     #region DGParams
     public void DGParams()
     {
-        int ifSplashAdScreen = SDKBinding.Instance.GetParam_Int(DGParamsType.InterCount, 3);
+        int interCount = SDKBinding.Instance.GetParam_Int(DGParamsType.InterCount, 3);
     }
 
     #endregion
@@ -20,7 +20,7 @@ public class SDKDemo : MonoBehaviour {
     {
         // The flag can be checked before buying, to avoid offering an item that has already been
         // bought.
-        bool a = SDKBinding.Instance.AlreadyPurchase();
+        bool alreadyPurchase = SDKBinding.Instance.AlreadyPurchase();
         SDKBinding.Instance.PurchaseItem(IAPSDKType.DGIAP, ItemName.Item1, (success) =>
         {
             

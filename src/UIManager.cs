@@ -537,7 +537,7 @@ public class UIManager : MonoBehaviour {
         ContGetArmor.SetActive(isUnclock);
     }
 
-    public void SetFashionInfo(string FashionName, int UnclockCoin, Sprite FashionIcon, bool isUnclock, int armorId, FashionProductType fpt, FashionProduct fp, bool isTryOut) {
+    public void SetFashionInfo(string FashionName, int UnclockCoin, Sprite FashionIcon, bool isUnclock, int fashionId, FashionProductType fpt, FashionProduct fp, bool isTryOut) {
         txt_FashionName.text = FashionName;
         F_UnclockCoin.SetActive(!isUnclock);
         btn_BuyFashion.SetActive(!isUnclock);
@@ -557,23 +557,23 @@ public class UIManager : MonoBehaviour {
         foreach (var item in OptionbarClick) {
             item.SetActive(false);
         }
-        // armorId doubles as the index into OptionbarClick, so it must lie within that array.
-        OptionbarClick[armorId].SetActive(true);
+        // fashionId doubles as the index into OptionbarClick, so it must lie within that array.
+        OptionbarClick[fashionId].SetActive(true);
         currentFashionCoin = UnclockCoin;
-        currentFashionId = armorId;
+        currentFashionId = fashionId;
         currentFashionFp = fp;
         currentFashionFpt = fpt;
 
         if (fpt == FashionProductType.Head) {
             // The counter shows the index over the last index. With 6 items the range is 0/5 to
             // 5/5.
-            txt_FashionScb.text = armorId + "/" + ((hor_Head.ChildObjects.Length) - 1);
+            txt_FashionScb.text = fashionId + "/" + (hor_Head.ChildObjects.Length - 1);
         }
         else if (fpt == FashionProductType.Body) {
-            txt_FashionScb.text = armorId + "/" + ((hor_Body.ChildObjects.Length) - 1);
+            txt_FashionScb.text = fashionId + "/" + (hor_Body.ChildObjects.Length - 1);
         }
         else if (fpt == FashionProductType.LowerBody) {
-            txt_FashionScb.text = armorId + "/" + ((hor_Foot.ChildObjects.Length) - 1);
+            txt_FashionScb.text = fashionId + "/" + (hor_Foot.ChildObjects.Length - 1);
         }
     }
 
@@ -585,17 +585,17 @@ public class UIManager : MonoBehaviour {
                 int x = (int)(F_Scb.value * (hor_Head.ChildObjects.Length - 1));
 
                 hor_Head.GoToScreen(x);
-                txt_FashionScb.text = x + "/" + ((hor_Head.ChildObjects.Length) - 1);
+                txt_FashionScb.text = x + "/" + (hor_Head.ChildObjects.Length - 1);
                 break;
             case FashionProductType.Body:
                 x = (int)(F_Scb.value * (hor_Body.ChildObjects.Length - 1));
                 hor_Body.GoToScreen(x);
-                txt_FashionScb.text = x + "/" + ((hor_Body.ChildObjects.Length) - 1);
+                txt_FashionScb.text = x + "/" + (hor_Body.ChildObjects.Length - 1);
                 break;
             case FashionProductType.LowerBody:
                 x = (int)(F_Scb.value * (hor_Foot.ChildObjects.Length - 1));
                 hor_Foot.GoToScreen(x);
-                txt_FashionScb.text = x + "/" + ((hor_Foot.ChildObjects.Length) - 1);
+                txt_FashionScb.text = x + "/" + (hor_Foot.ChildObjects.Length - 1);
                 break;
             default:
                 break;
