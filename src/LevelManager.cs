@@ -718,16 +718,14 @@ public class LevelManager : MonoBehaviour
             {
 
                 oneDirection = -1;
-                int spawnX = Random.Range(19, 35);
-                enemy.transform.position = new Vector3(spawnX, VerSpawner.position.y, 0);
+                enemy.transform.position = new Vector3(Random.Range(19, 35), VerSpawner.position.y, 0);
 
 
             }
             else
             {
                 // This mirrors the right-hand range, giving x between -19 and -34.
-                int spawnX = Random.Range(-19, -35);
-                enemy.transform.position = new Vector3(spawnX, VerSpawner.position.y, 0);
+                enemy.transform.position = new Vector3(Random.Range(-19, -35), VerSpawner.position.y, 0);
 
             }
 

@@ -711,7 +711,7 @@ public class UIManager : MonoBehaviour {
         // least one entry. Tiers 0 to 2 read fa[_RandomFa], so with no fashion left to reward the
         // bar runs as after the last tier and grants nothing.
         int _RandomFa = Random.Range(0, fa.Count);
-        FashionProductType _fpt = (FashionProductType)(Random.Range(1, 4));
+        FashionProductType _fpt = (FashionProductType)Random.Range(1, 4);
         switch (fa.Count > 0 ? TodayRewardNumber : 3) {
             case 0:
                 timeFill = timer / 20f;
